@@ -1,0 +1,39 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Phasor : MonoBehaviour {
+	public int velocity;
+	float finalvelocity;
+	GameObject Rocket;
+	public Phasor() {
+	}
+	public virtual void Start() {
+		Rocket = GameObject.FindGameObjectWithTag("Player");
+		float velocityy;
+		velocityy = (velocity + Rocket.rigidbody2D.velocity.y);
+		Vector2 fixedTemp0 = rigidbody2D.velocity;
+		fixedTemp0.y = velocityy;
+		rigidbody2D.velocity = fixedTemp0;
+		int velocityx;
+		velocityx = 0;
+		Vector2 fixedTemp1 = rigidbody2D.velocity;
+		fixedTemp1.x = velocityx;
+		rigidbody2D.velocity = fixedTemp1;
+	}
+	
+	public virtual void OnCollisionEnter2D(Collision2D coll) {
+		if (coll.gameObject.tag == "Asteroid") {
+			Destroy(gameObject);
+		}
+	}
+	
+	public virtual void Update() {
+		if (rigidbody2D.velocity.x != 0) {
+			int velocityx;
+			velocityx = 0;
+			Vector2 fixedTemp0 = rigidbody2D.velocity;
+			fixedTemp0.x = velocityx;
+			rigidbody2D.velocity = fixedTemp0;
+		}
+	}
+}
