@@ -119,10 +119,7 @@ namespace UnityEngine {
 	}
 	public class Collision2D { public GameObject gameObject; }
 	public class SpriteRenderer : Component { public bool enabled = true; }
-	public class ParticleSystem : Component {
-		public int emitted;
-		public void Emit(int n) => emitted += n;
-	}
+	public class ParticleSystem : Component { public void Emit(int count) { } }
 	public class AudioSource : Component {
 		public int plays;
 		public void Play() => plays++;
