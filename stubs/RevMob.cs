@@ -11,8 +11,9 @@ public class RevMob {
 public class RevMobFullscreen {
 	internal string receiver;
 	public void Show() {
-		GameObject.Find(receiver).SendMessage("AdDidReceive", "Fullscreen");
-		GameObject.Find(receiver).SendMessage("AdDisplayed", "Fullscreen");
+		var target = GameObject.Find(receiver);
+		target.SendMessage("AdDidReceive", "Fullscreen");
+		target.SendMessage("AdDisplayed", "Fullscreen");
 	}
 }
 
