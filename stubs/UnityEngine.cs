@@ -185,13 +185,18 @@ namespace UnityEngine {
 
 	public static class PlayerPrefs {
 		public static string path = "PlayerPrefs.txt";
-		static Dictionary<string, string> Load() => File.Exists(path) ? File.ReadAllLines(path).Select(l => l.Split('=', 2)).ToDictionary(e => e[0], e => e[1]) : new Dictionary<string, string>();
+		static string loaded;
+		static Dictionary<string, string> all;
+		static Dictionary<string, string> Load() {
+			if (loaded != path) all = File.Exists(path) ? File.ReadAllLines(path).Select(l => l.Split('=', 2)).ToDictionary(e => e[0], e => e[1]) : new();
+			loaded = path;
+			return all;
+		}
 		public static string GetString(string k, string d) => Load().TryGetValue(k, out var v) ? v : d;
 		public static int GetInt(string k, int d) => int.Parse(GetString(k, "" + d));
 		public static void SetInt(string k, int v) => SetString(k, "" + v);
 		public static void SetString(string k, string v) {
-			var all = Load();
-			all[k] = v;
+			Load()[k] = v;
 			File.WriteAllLines(path, all.Select(e => e.Key + "=" + e.Value));
 		}
 	}
