@@ -33,7 +33,7 @@ public class GameController : MonoBehaviour {
 	
 	public virtual void pushUpdateLevel() {
 		GameObject spawner;
-		spawnerLevel = (int)(1 + (timelapse % 10));
+		spawnerLevel = (int)(1 + (timelapse / 10));
 		foreach (GameObject spawner_loopVariable in spawners) {
 			spawner = spawner_loopVariable;
 			spawner.SendMessage("SetSpawnerLevel", spawnerLevel);

@@ -23,6 +23,7 @@ public class Rocketjs : MonoBehaviour {
 	int energy;
 	bool healdelay;
 	bool energydelay;
+	bool exploding;
 	
 	public GUIStyle progress_empty;
 	public GUIStyle progress_full;
@@ -81,7 +82,8 @@ public class Rocketjs : MonoBehaviour {
 			energydelay = false;
 			Invoke("resetenergydelay", 0.1f);
 		}
-		if (health <= 0) {
+		if (health <= 0 && !exploding) {
+			exploding = true;
 			camerascript.SendMessage("stoptracking");
 			StartCoroutine(explode());
 		}
