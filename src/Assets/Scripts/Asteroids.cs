@@ -12,14 +12,11 @@ public class Asteroids : MonoBehaviour {
 		rigidbody2D.angularVelocity = Random.Range(-60, 60);
 		
 		float size;
-		int velocity;
-		velocity = Random.Range(-2, 2);
 		Vector2 fixedTemp0 = rigidbody2D.velocity;
-		fixedTemp0.x = velocity;
+		fixedTemp0.x = Random.Range(-2, 2);
 		rigidbody2D.velocity = fixedTemp0;
-		velocity = Random.Range(-2, 2);
 		Vector2 fixedTemp1 = rigidbody2D.velocity;
-		fixedTemp1.y = velocity;
+		fixedTemp1.y = Random.Range(-2, 2);
 		rigidbody2D.velocity = fixedTemp1;
 		size = Random.Range(1f, 0.6f);
 		transform.localScale = new Vector3(size, size, 0);

@@ -32,10 +32,8 @@ public class GameController : MonoBehaviour {
 	}
 	
 	public virtual void pushUpdateLevel() {
-		GameObject spawner;
 		spawnerLevel = (int)(1 + (timelapse / 10));
-		foreach (GameObject spawner_loopVariable in spawners) {
-			spawner = spawner_loopVariable;
+		foreach (GameObject spawner in spawners) {
 			spawner.SendMessage("SetSpawnerLevel", spawnerLevel);
 		}
 		Invoke("pushUpdateLevel", 3);

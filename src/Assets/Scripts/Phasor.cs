@@ -9,15 +9,11 @@ public class Phasor : MonoBehaviour {
 	}
 	public virtual void Start() {
 		Rocket = GameObject.FindGameObjectWithTag("Player");
-		float velocityy;
-		velocityy = (velocity + Rocket.rigidbody2D.velocity.y);
 		Vector2 fixedTemp0 = rigidbody2D.velocity;
-		fixedTemp0.y = velocityy;
+		fixedTemp0.y = velocity + Rocket.rigidbody2D.velocity.y;
 		rigidbody2D.velocity = fixedTemp0;
-		int velocityx;
-		velocityx = 0;
 		Vector2 fixedTemp1 = rigidbody2D.velocity;
-		fixedTemp1.x = velocityx;
+		fixedTemp1.x = 0;
 		rigidbody2D.velocity = fixedTemp1;
 	}
 	
@@ -29,10 +25,8 @@ public class Phasor : MonoBehaviour {
 	
 	public virtual void Update() {
 		if (rigidbody2D.velocity.x != 0) {
-			int velocityx;
-			velocityx = 0;
 			Vector2 fixedTemp0 = rigidbody2D.velocity;
-			fixedTemp0.x = velocityx;
+			fixedTemp0.x = 0;
 			rigidbody2D.velocity = fixedTemp0;
 		}
 	}

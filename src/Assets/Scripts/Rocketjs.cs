@@ -53,9 +53,8 @@ public class Rocketjs : MonoBehaviour {
 		pos = new Vector2(Screen.width * 0.05f, Screen.height * 0.01f);
 	}
 	public virtual void Start() {
-		int velocity = InitialSpeed;
 		Vector2 fixedTemp0 = rigidbody2D.velocity;
-		fixedTemp0.y = velocity;
+		fixedTemp0.y = InitialSpeed;
 		rigidbody2D.velocity = fixedTemp0;
 		lowPassValue = Input.acceleration;
 		
@@ -67,9 +66,8 @@ public class Rocketjs : MonoBehaviour {
 		rigidbody2D.velocity = fixedTempX;
 		rigidbody2D.AddForce(new Vector2(0, ConstantAcceleration));
 		if (rigidbody2D.velocity.y < InitialSpeed) {
-			int velocity = InitialSpeed;
 			Vector2 fixedTemp0 = rigidbody2D.velocity;
-			fixedTemp0.y = velocity;
+			fixedTemp0.y = InitialSpeed;
 			rigidbody2D.velocity = fixedTemp0;
 		}
 		if (health < 100 && healdelay) {

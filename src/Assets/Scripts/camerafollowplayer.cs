@@ -19,10 +19,8 @@ public class camerafollowplayer : MonoBehaviour {
 	}
 	
 	public virtual void trackposition() {
-		float y;
-		y = (player.position.y - deltaY);
 		Vector3 fixedTemp0 = transform.position;
-		fixedTemp0.y = y;
+		fixedTemp0.y = player.position.y - deltaY;
 		transform.position = fixedTemp0;
 	}
 	
