@@ -23,22 +23,22 @@ public class RevAdsImpl : MonoBehaviour {
 	}
 	
 	public virtual void AdDidReceive(object adUnitType) {
-		print((object)"[RevMob Sample App - JavaScript] Ad did received");
+		print("[RevMob Sample App - JavaScript] Ad did received");
 	}
 	
 	public virtual void AdDidFail(object adUnitType) {
-		print((object)"[RevMob Sample App - JavaScript] Ad did fail");
+		print("[RevMob Sample App - JavaScript] Ad did fail");
 	}
 	
 	public virtual void AdDisplayed(object adUnitType) {
-		print((object)"[RevMob Sample App - JavaScript] Ad displayed");
+		print("[RevMob Sample App - JavaScript] Ad displayed");
 	}
 	
 	public virtual void UserClickedInTheAd(object adUnitType) {
-		print((object)"[RevMob Sample App - JavaScript] Ad clicked");
+		print("[RevMob Sample App - JavaScript] Ad clicked");
 	}
 	
 	public virtual void UserClosedTheAd(object adUnitType) {
-		print((object)"[RevMob Sample App - JavaScript] Ad closed");
+		print("[RevMob Sample App - JavaScript] Ad closed");
 	}
 }

@@ -95,7 +95,7 @@ public class Rocketjs : MonoBehaviour {
 		for (int i = 0; i < Input.touchCount; i++) {
 			if (Input.GetTouch(i).phase == TouchPhase.Began && energy > 0) {
 				audio.Play();
-				GameObject newphasor = ((GameObject)(Instantiate(Phasor, (((Transform)(transform.FindChild("PhasorSpawnPoint")))).gameObject.transform.position, Quaternion.identity)));
+				Instantiate(Phasor, transform.FindChild("PhasorSpawnPoint").gameObject.transform.position, Quaternion.identity);
 				energy = (energy - 10);
 			}
 		}
@@ -112,7 +112,7 @@ public class Rocketjs : MonoBehaviour {
 	public virtual IEnumerator explode() {
 		yield return new WaitForSeconds(0.4f);
 		Time.timeScale = 0.5f;
-		GameObject boom = ((GameObject)(Instantiate(explosion, transform.position, Quaternion.identity)));
+		Instantiate(explosion, transform.position, Quaternion.identity);
 		gamecontroller.SendMessage("DeadScreen");
 		Destroy(gameObject, 0);
 	}
@@ -121,7 +121,7 @@ public class Rocketjs : MonoBehaviour {
 		float newx;
 		newx = Mathf.Lerp(lowPassValue.x, Input.acceleration.x, LowPassFilterFactor);
 		lowPassValue = new Vector2(newx, 0);
-		return ((Vector2)(lowPassValue));
+		return lowPassValue;
 	}
 	
 	public virtual void OnCollisionEnter2D(Collision2D coll) {
