@@ -95,7 +95,7 @@ public class Rocketjs : MonoBehaviour {
 		for (int i = 0; i < Input.touchCount; i++) {
 			if (Input.GetTouch(i).phase == TouchPhase.Began && energy > 0) {
 				audio.Play();
-				Instantiate(Phasor, transform.FindChild("PhasorSpawnPoint").gameObject.transform.position, Quaternion.identity);
+				Instantiate(Phasor, transform.FindChild("PhasorSpawnPoint").position, Quaternion.identity);
 				energy = (energy - 10);
 			}
 		}
